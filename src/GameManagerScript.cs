@@ -346,14 +346,16 @@ public class GameManagerScript : MonoBehaviour
         waveLabel = new GUILabelFade(duration, txt, new Rect(scwidth * 0.43f, scheight * 0.4f, scheight * 0.2f, scheight * 0.2f), guiSkin, true);
     }
     /// <summary>
-    /// Ends the intro view after the delay: hides the camera object, brings back heliPlayer, and
-    /// lets the gameplay GUI and wave checks resume. WaitForSeconds also uses scaled time.
+    /// Ends the intro view after the delay: hides the camera object, brings back heliPlayer and sends
+    /// it to the wave's spot, and lets the gameplay GUI and wave checks resume. WaitForSeconds also
+    /// uses scaled time.
     /// </summary>
     private IEnumerator HideStartingCamera(GameObject cam, float seconds)
     {
         yield return new WaitForSeconds(seconds);
         cam.SetActive(false);
         heliPlayer.SetActive(true);
+        heliPlayer.GetComponent<MyCameraRotation>().positionAcheived = false;
         isViewMode = false;
     }
 
@@ -380,6 +382,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         // Update compares kills with this target using ==, so the count must land on it exactly.
         // Stage 1 wave 1, for example, asks for 3 kills within 30 seconds.
@@ -403,6 +406,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 5;
         countDown = 40.0f;
@@ -425,6 +429,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 6;
         countDown = 40.0f;
@@ -445,6 +450,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 50.0f;
@@ -465,6 +471,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 45.0f;
@@ -485,6 +492,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 45.0f;
@@ -505,6 +513,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 3;
         countDown = 30.0f;
@@ -525,6 +534,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 5;
         countDown = 50.0f;
@@ -545,6 +555,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 6;
         countDown = 55.0f;
@@ -565,6 +576,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 60.0f;
@@ -585,6 +597,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 55.0f;
@@ -605,6 +618,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 50.0f;
@@ -625,6 +639,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 3;
         countDown = 40.0f;
@@ -645,6 +660,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 5;
         countDown = 40.0f;
@@ -665,6 +681,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 6;
         countDown = 55.0f;
@@ -685,6 +702,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 55.0f;
@@ -705,6 +723,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 55.0f;
@@ -725,6 +744,7 @@ public class GameManagerScript : MonoBehaviour
 
         startActionCam.targets = targetArray;
         startActionCam.gameObject.SetActive(true);
+        StartCoroutine(HideStartingCamera(startActionCam.gameObject, 5));
         gunHanddle.CurrentGun.SetActive(false);
         maxkills = 7;
         countDown = 50.0f;
@@ -822,6 +842,7 @@ public class GameManagerScript : MonoBehaviour
         }
         if (GUI.Button(new Rect(400, 410, 349, 95), string.Empty, guiSkin.GetStyle("btnRetry")))
         {
+            Time.timeScale = 1;
             Application.LoadLevel(Application.loadedLevelName);
         }
     }

@@ -15,7 +15,7 @@ public class MyCameraRotation : MonoBehaviour {
 
 	void Start () {
 		positionMoveSpeed = 8;
-		positionAcheived = true;
+		positionAcheived = false;
 	}
 
 	/*---------------- Update --------------*/
