@@ -48,7 +48,7 @@ public class MainMenuScript : MonoBehaviour {
 		PlayerPrefs.SetInt("MaxStages", 3);
 
 		// Any stored value other than 0, including a missing key, turns sound on.
-		AudioListener.volume = (PlayerPrefs.GetInt("AppVolume") == 0)? 0 : 1;
+		AudioListener.volume = (PlayerPrefs.GetInt("AppVolume", 1) == 0)? 0 : 1;
 		// Seeds the unlock flags so later reads find an explicit 0 meaning locked.
 		if (!PlayerPrefs.HasKey ("Stage2UnlockFlag")) {
 			PlayerPrefs.SetInt ("Stage2UnlockFlag", 0);
@@ -141,14 +141,14 @@ public class MainMenuScript : MonoBehaviour {
 	void StageManeger()
 	{
 		// Only one predator is active at a time, the camera follows it, and the stage number goes
-		// to sceneManeger. Stage 1 is never locked; the others need their flag equal to 1.
+		// to SceneManager.checkLevel. Stage 1 is never locked; the others need their flag equal to 1.
 		switch (currStage) {
 		case 1:
 			stageCam.camTarget = wolf.transform;
 			wolf.SetActive(true);
 			bear.SetActive(false);
 			lion.SetActive(false);
-			sceneManeger.currStage = 1;
+			SceneManager.checkLevel = 1;
 			isLocked = false;
 			break;
 		case 2:
@@ -156,7 +156,7 @@ public class MainMenuScript : MonoBehaviour {
 			bear.SetActive(true);
 			wolf.SetActive(false);
 			lion.SetActive(false);
-			sceneManeger.currStage = 2;
+			SceneManager.checkLevel = 2;
 			isLocked = (PlayerPrefs.GetInt("Stage2UnlockFlag") == 1)? false : true;
 			
 			break;
@@ -165,7 +165,7 @@ public class MainMenuScript : MonoBehaviour {
 			lion.SetActive(true);
 			wolf.SetActive(false);
 			bear.SetActive(false);
-			sceneManeger.currStage = 3;
+			SceneManager.checkLevel = 3;
 			isLocked = (PlayerPrefs.GetInt("Stage3UnlockFlag") == 1)? false : true;
 			break;
 		}

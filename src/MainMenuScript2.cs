@@ -129,22 +129,22 @@ public class MainMenuScript2 : MonoBehaviour {
 			showLevels = false;
 		}
 		
-		// All three level buttons load scene 1 and differ only in the saved "Current Level" value.
+		// All three level buttons load scene 1 and differ only in the stage they put in checkLevel.
 		if(GUI.Button(new Rect(scwidth*0.2f, scheight*0.53f, scwidth*0.15f, scwidth*0.15f), "", guiSkin.GetStyle ("btnLevel1") ))
 		{
-			PlayerPrefs.SetInt("Current Level", 1);
+			SceneManager.checkLevel = 1;
 			Application.LoadLevel (1);
 		}
 
 		if(GUI.Button(new Rect(scwidth*0.4f, scheight*0.53f, scwidth*0.15f, scwidth*0.15f), "", guiSkin.GetStyle ("btnLevel2") ))
 		{
-			PlayerPrefs.SetInt("Current Level", 2);
+			SceneManager.checkLevel = 2;
 			Application.LoadLevel (1);
 		}
 
 		if(GUI.Button(new Rect(scwidth*0.6f, scheight*0.53f, scwidth*0.15f, scwidth*0.15f), "", guiSkin.GetStyle ("btnLevel3") ))
 		{
-			PlayerPrefs.SetInt("Current Level", 3);
+			SceneManager.checkLevel = 3;
 			Application.LoadLevel (1);
 		}
 	}
