@@ -23,6 +23,7 @@ public static class Levels
 	public static void Start(string menu)
 	{
 		Engine.Reset();
+		SceneManager.checkLevel = 0;
 		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		Application.platform = RuntimePlatform.Android;
 		Engine.AddLevel(0, "menu", () => BuildMenu(menu));
@@ -30,6 +31,7 @@ public static class Levels
 		Engine.AddLevel(2, "snow", BuildHunt);
 		Engine.AddLevel(3, "desert", BuildHunt);
 		Application.LoadLevel(0);
+		Engine.Frame();
 		Engine.Frame();
 	}
 

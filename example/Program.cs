@@ -18,7 +18,6 @@ public static class Play
 			return;
 		}
 		Levels.Start(menu);
-		Command("wait 0.1");
 		Console.WriteLine(Show());
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit") {
