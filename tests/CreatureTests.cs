@@ -7,6 +7,17 @@ public class CreatureTests : GameTest
 	static string Clip(string name) { return GameObject.Find(name).GetComponent<Animation>().playing; }
 	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
+	/// <summary>The call's clip and sound play, and the animal stands while the 2 s clip lasts.</summary>
+	static Vector3 CallsStanding(string name, string clip)
+	{
+		Assert.Equal(clip, Clip(name));
+		Assert.True(Logged("sound " + clip + "Sound from " + name));
+		Vector3 calling = At(name);
+		Do("wait 1.5");
+		Assert.Equal(calling, At(name));
+		return calling;
+	}
+
 	[Fact]
 	public void A_wolf_walks_to_its_prey_howls_standing_runs_and_kills_it_once_in_range()
 	{
@@ -18,11 +29,7 @@ public class CreatureTests : GameTest
 		Assert.Equal(3, Vector3.Distance(from, At("STANDARD_WOLF1")), 0);
 		Assert.True(Vector3.Distance(At("STANDARD_WOLF1"), At("Goat1")) < start);
 		Do("wait 1.1");
-		Assert.Equal("howl", Clip("STANDARD_WOLF1"));
-		Assert.True(Logged("sound howlSound from STANDARD_WOLF1"));
-		Vector3 howling = At("STANDARD_WOLF1");
-		Do("wait 1.5");
-		Assert.Equal(howling, At("STANDARD_WOLF1"));
+		Vector3 howling = CallsStanding("STANDARD_WOLF1", "howl");
 		Do("wait 1");
 		Assert.NotEqual(howling, At("STANDARD_WOLF1"));
 		WaitFor(() => Clip("STANDARD_WOLF1") == "run");
@@ -39,18 +46,15 @@ public class CreatureTests : GameTest
 	{
 		Hunt(3);
 		Do("wait 3.1");
-		Assert.Equal("roar", Clip("LION1"));
-		Assert.True(Logged("sound roarSound from LION1"));
-		Vector3 roaring = At("LION1");
-		Do("wait 1.5");
-		Assert.Equal(roaring, At("LION1"));
+		CallsStanding("LION1", "roar");
 		WaitFor(() => Clip("Goat1") == "die");
 		Assert.Equal(1, Count("sound goatSound from Goat1 (volume 1.0)"));
 		GameObject lion = GameObject.Find("LION1");
 		WaitFor(() => Gun.activeSelf);
 		Tap(lion);
-		lion.GetComponent<LionScript>().LionHit();
+		Tap(lion);
 		Assert.Equal("die", Clip("LION1"));
+		Assert.Equal(1, Count("sound dieSound from LION1"));
 		Assert.Equal(1, Manager.kills);
 	}
 
