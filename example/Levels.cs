@@ -102,20 +102,18 @@ public static class Levels
 		return (T)Script(go, typeof(T), anim);
 	}
 
-	static GameObject Animal(string name, float x, float z, Transform parent = null, bool active = true)
+	/// <summary>An animal walking a loop of three waypoints round its start, with its clips and sounds.</summary>
+	static Component Walker(Type type, string name, float x, float z, Transform parent = null)
 	{
-		GameObject go = Obj(name, x, 0, z, parent, active);
+		GameObject go = Obj(name, x, 0, z, parent);
 		go.AddComponent<Animation>().AddClip(Asset<AnimationClip>("walk"), "walk");
 		go.AddComponent<AudioSource>();
-		return go;
-	}
-
-	static Transform[] Waypoints(string name, float x, float z, float spread, Transform parent = null)
-	{
-		return new Transform[] {
-			Obj(name + "_point1", x + spread, 0, z, parent).transform,
-			Obj(name + "_point2", x, 0, z + spread, parent).transform,
-			Obj(name + "_point3", x - spread, 0, z, parent).transform };
+		Component script = Script(go, type);
+		type.GetField("targets").SetValue(script, new Transform[] {
+			Obj(name + "_point1", x + 3, 0, z, parent).transform,
+			Obj(name + "_point2", x, 0, z + 3, parent).transform,
+			Obj(name + "_point3", x - 3, 0, z, parent).transform });
+		return script;
 	}
 
 	static SceneManager StageManager()
@@ -130,16 +128,11 @@ public static class Levels
 		GameObject cam = Obj("MenuCamera", 0, 3, -12);
 		AddCamera(cam, true);
 		Transform[] animals = {
-			Script<MainMenuGoat>(Animal("MenuGoat", 6, 4)).transform,
-			Script<MainMenuSheep>(Animal("MenuSheep", -6, 4)).transform,
-			Script<MainMenuStag>(Animal("MenuStag", 10, 10)).transform,
-			Script<MainmenueZebra>(Animal("MenuZebra", -10, 10)).transform,
-			Script<cowMainmenu>(Animal("MenuCow", 0, 14)).transform };
-		animals[0].GetComponent<MainMenuGoat>().targets = Waypoints("MenuGoat", 6, 4, 3);
-		animals[1].GetComponent<MainMenuSheep>().targets = Waypoints("MenuSheep", -6, 4, 3);
-		animals[2].GetComponent<MainMenuStag>().targets = Waypoints("MenuStag", 10, 10, 3);
-		animals[3].GetComponent<MainmenueZebra>().targets = Waypoints("MenuZebra", -10, 10, 3);
-		animals[4].GetComponent<cowMainmenu>().targets = Waypoints("MenuCow", 0, 14, 3);
+			Walker(typeof(MainMenuGoat), "MenuGoat", 6, 4).transform,
+			Walker(typeof(MainMenuSheep), "MenuSheep", -6, 4).transform,
+			Walker(typeof(MainMenuStag), "MenuStag", 10, 10).transform,
+			Walker(typeof(MainmenueZebra), "MenuZebra", -10, 10).transform,
+			Walker(typeof(cowMainmenu), "MenuCow", 0, 14).transform };
 		GameObject wolf = Show(Obj("wolf", 0, 0, 0)), bear = Show(Obj("bear", 0, 0, 0, null, false)), lion = Show(Obj("lion", 0, 0, 0, null, false));
 		GUISkin skin = Skin("btnPlay", "btnSoundOn", "btnSoundOff", "btnMoreGames", "btnBack", "btnPreLevel", "btnNextLevel",
 			"btnPlayLocked", "btnPlayStage", "btnYes", "btnNo", "btnHelp", "btnLevel1", "btnLevel2", "btnLevel3");
@@ -244,13 +237,9 @@ public static class Levels
 		double angle = 2 * Math.PI * i / n;
 		float x = (float)Math.Sin(angle), z = (float)Math.Cos(angle);
 		int kind = (i - 1) % preyTypes.Length;
-		GameObject prey = Obj(preyTags[kind] + i, x * 24, 0, z * 24, wave);
+		GameObject prey = Walker(preyTypes[kind], preyTags[kind] + i, x * 24, z * 24, wave).gameObject;
 		prey.tag = preyTags[kind];
-		prey.AddComponent<Animation>();
-		prey.AddComponent<AudioSource>();
 		prey.AddComponent<SphereCollider>();
-		Component preyScript = Script(prey, preyTypes[kind]);
-		preyTypes[kind].GetField("targets").SetValue(preyScript, Waypoints(prey.name, x * 24, z * 24, 4, wave));
 
 		GameObject predator = Obj(predatorNames[stage - 1] + i, x * 5, 0, z * 5, wave);
 		predator.AddComponent<Animation>();
