@@ -88,8 +88,8 @@ namespace UnityEngine
 			Log(e.GetType().Name + ": " + e.Message + "\n  " + at);
 		}
 
-		/// <summary>Calls a script's method by name, private and inherited ones too; false when it has none.</summary>
-		internal static bool Call(MonoBehaviour mb, string name)
+		/// <summary>Calls a script's method by name, private and inherited ones too, if it has one.</summary>
+		internal static void Call(MonoBehaviour mb, string name)
 		{
 			string key = mb.GetType().FullName + "." + name;
 			MethodInfo m;
@@ -99,16 +99,13 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m == null)
-				return false;
+				return;
 			try {
-				object result = m.Invoke(mb, null);
-				if (result is IEnumerator)
-					mb.StartCoroutine((IEnumerator)result);
+				m.Invoke(mb, null);
 			}
 			catch (Exception e) {
 				Report(e);
 			}
-			return true;
 		}
 
 		static bool Running(MonoBehaviour mb) { return mb.enabled && mb.gameObject.activeInHierarchy; }
@@ -199,14 +196,10 @@ namespace UnityEngine
 			Frame();
 		}
 
+		/// <summary>The game destroys only whole objects, so only those are taken here.</summary>
 		static void DestroyNow(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null) {
-				obj.destroyed = true;
-				((Component)obj).gameObject.components.Remove((Component)obj);
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			foreach (Transform child in go.transform.children.ToArray())
 				DestroyNow(child.gameObject);
 			go.transform.parent = null;
