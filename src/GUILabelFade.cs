@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A label drawn with the skin's label style for duration seconds of game time from its creation;
-/// with fade set it fades out over that time.
+/// A label drawn with the skin's label style for duration seconds of game time from its first
+/// Render; with fade set it fades out over that time.
 /// </summary>
 public class GUILabelFade {
 
@@ -11,7 +11,7 @@ public class GUILabelFade {
 	Rect rect;
 	GUISkin skin;
 	bool fade;
-	float startTime;
+	float startTime = -1;
 
 	public GUILabelFade(float duration, string text, Rect rect, GUISkin skin, bool fade)
 	{
@@ -20,11 +20,12 @@ public class GUILabelFade {
 		this.rect = rect;
 		this.skin = skin;
 		this.fade = fade;
-		startTime = Time.time;
 	}
 
 	public void Render(Color color)
 	{
+		if (startTime < 0)
+			startTime = Time.time;
 		float elapsed = Time.time - startTime;
 		if (elapsed >= duration)
 			return;

@@ -20,10 +20,12 @@ public class WaveTests : GameTest
 		Assert.False(gm.isViewMode);
 		Assert.False(gm.startActionCam.gameObject.activeSelf);
 		Assert.Contains("button btnPause", screen);
+		Assert.Contains("label \"Wave 1\"", screen);
 		Assert.DoesNotContain("Gun", screen);
 		Do("wait 3");
 		Assert.True(Gun.activeSelf);
 		Assert.Contains("label \"Timer 28", Do("wait 1"));
+		Assert.DoesNotContain("\"Wave 1\"", Do("wait 1"));
 	}
 
 	[Fact]
