@@ -167,6 +167,8 @@ public class GameManagerScript : MonoBehaviour
                 if (isPaused)
                 {
                     isPaused = false;
+                    // The on-screen pause button stops time, so resuming here starts it again.
+                    Time.timeScale = 1;
                     // FindObjectsOfType returns only active objects, so inactive ones miss the
                     // message. SendMessage reaches every component on each object and ignores
                     // components without the method.

@@ -167,5 +167,9 @@ public class WaveTests : GameTest
 		Assert.Contains("button btnPause", Do("key Escape"));
 		Do("wait 0.5");
 		Assert.NotEqual(held, wolf.position);
+		timer = gm.countDown;
+		Do("click btnPause", "key Escape", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(gm.countDown < timer);
 	}
 }
