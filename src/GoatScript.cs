@@ -66,13 +66,14 @@ public class GoatScript : MonoBehaviour
 	void GoatMove() {
 		if(Vector3.Distance(model.position, position1.position) <= posDistance)
 		{
-			// Zeroing localSpeed only matters if the goat later leaves the radius; there it would
-			// not move again until the coroutine resets speed.
+			// Zeroing localSpeed holds the goat; leaving the radius again takes back its speed.
 			localSpeed = 0;
 			model.animation.Play(idleAnim.name);
 		}
 		else
 		{
+			if (localSpeed == 0)
+				localSpeed = (walkAnim == runAnim)? runSpeed : walkSpeed;
 			model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(position1.position-model.position), Time.deltaTime * 9f);
 			// Keeps only the yaw so the model never tilts toward a target above or below it.
 			model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);

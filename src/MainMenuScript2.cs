@@ -25,14 +25,16 @@ public class MainMenuScript2 : MonoBehaviour {
 	bool showHelp;
 
 	/// <summary>
-	/// Field initializers read the screen size before Start and never update it.
+	/// Start reads the screen size once and never updates it.
 	/// </summary>
-	float scwidth = Screen.width;
-	float scheight = Screen.height;
+	float scwidth;
+	float scheight;
 
 	// Use this for initialization
 	void Start () 
 	{
+		scwidth = Screen.width;
+		scheight = Screen.height;
 		animalIndex = 0;
 		localSpeed = camSpeed;
 		StartCoroutine(MoveCameraToObject (camduration));
