@@ -20,7 +20,7 @@ public class CameraRotation : MonoBehaviour
 	void LateUpdate () 
 	{
 		// Needs an object tagged "Player" that carries GameManagerScript.
-		GameManagerScript gamemanager = GameObject.FindWithTag("Player").GetComponent<GameManagerScript>() as GameManagerScript;
+		GameManagerScript gamemanager = GameObject.FindWithTag("Player").GetComponent<GameManagerScript>();
 		
 		if(gamemanager.isPaused)
 			return;

@@ -204,7 +204,7 @@ public class GameManagerScript : MonoBehaviour
         // default and completes the level.
         if(kills == maxkills)
         {
-            ShowWaveText("Wave" + currWave.ToString() + " Cleared", 3);
+            ShowWaveText("Wave" + currWave + " Cleared", 3);
             currWave++;
             kills = 0;
             switch (currStage)
@@ -799,7 +799,7 @@ public class GameManagerScript : MonoBehaviour
             ShowOptions options = new ShowOptions();
             // A null placement shows the default Unity Ads placement, and the result is only
             // logged.
-            options.resultCallback = result => { Debug.Log(result.ToString()); }; Advertisement.Show(null, options);
+            options.resultCallback = result => { Debug.Log(result); }; Advertisement.Show(null, options);
             Debug.Log("Clicked the pause button");
             // A time scale of 0 also stalls pending Invoke calls and WaitForSeconds until a resume
             // sets it back to 1.

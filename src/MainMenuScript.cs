@@ -286,7 +286,7 @@ public class MainMenuScript : MonoBehaviour {
 			if(GUI.Button(new Rect(scwidth*0.9f, scheight*0.4f, scwidth*0.06f, scwidth*0.1f*152f/252f), "", guiSkin.GetStyle ("btnNextLevel"))){
 				// Wraps forward, so MaxStages returns to 1.
 				currStage = (currStage == PlayerPrefs.GetInt("MaxStages"))? 1 : currStage+1;
-				Debug.Log(""+currStage);
+				Debug.Log(currStage);
 			}
 
 			}

@@ -30,7 +30,7 @@ public class MyCameraRotation : MonoBehaviour {
 		else{
 			// Looked up by name every frame, so an object named "GameManager" carrying
 			// GameManagerScript must exist.
-			GameManagerScript gamemanager = GameObject.Find("GameManager").GetComponent<GameManagerScript>() as GameManagerScript;
+			GameManagerScript gamemanager = GameObject.Find("GameManager").GetComponent<GameManagerScript>();
 
 			switch(gamemanager.currWave)
 			{
