@@ -6,8 +6,6 @@ public class GameManagerScript : MonoBehaviour
 {
     public const float ScreenWidth = 1280;
     public const float ScreenHeight = 800;
-    float scwidth = ScreenWidth;
-    float scheight = ScreenHeight;
     
     public float perspectiveZoomSpeed = 0.5f;        // The rate of change of the field of view in perspective mode.
     public float orthoZoomSpeed = 0.5f;        // The rate of change of the orthographic size in orthographic mode.
@@ -345,7 +343,7 @@ public class GameManagerScript : MonoBehaviour
     {
         // In design units the label sits at x = 0.43*1280 ≈ 550 and y = 0.4*800 = 320, and both
         // sides are 0.2*800 = 160.
-        waveLabel = new GUILabelFade(duration, txt, new Rect(scwidth * 0.43f, scheight * 0.4f, scheight * 0.2f, scheight * 0.2f), guiSkin, true);
+        waveLabel = new GUILabelFade(duration, txt, new Rect(ScreenWidth * 0.43f, ScreenHeight * 0.4f, ScreenHeight * 0.2f, ScreenHeight * 0.2f), guiSkin, true);
     }
     /// <summary>
     /// Ends the intro view after the delay: hides the camera object, brings back heliPlayer and sends
@@ -791,10 +789,10 @@ public class GameManagerScript : MonoBehaviour
 
     void DrawGamePlayGUI()
     {
-        float btnWidth = scheight * 0.1f;
+        float btnWidth = ScreenHeight * 0.1f;
         // The button is 80 units square (0.1*800) at x = 1180, 100 units in from the right edge.
         if (
-            GUI.Button(new Rect((scwidth - 100), 80, btnWidth, btnWidth), string.Empty, guiSkin.GetStyle("btnPause")))
+            GUI.Button(new Rect((ScreenWidth - 100), 80, btnWidth, btnWidth), string.Empty, guiSkin.GetStyle("btnPause")))
         {
             ShowOptions options = new ShowOptions();
             // A null placement shows the default Unity Ads placement, and the result is only
@@ -812,9 +810,9 @@ public class GameManagerScript : MonoBehaviour
             }
         }
 
-        GUI.Label(new Rect(scheight * 0.02f, 80, scheight * 0.2f, scheight * 0.2f), "Killed: " + kills + "/" + maxkills, guiSkin.customStyles[0]);
+        GUI.Label(new Rect(ScreenHeight * 0.02f, 80, ScreenHeight * 0.2f, ScreenHeight * 0.2f), "Killed: " + kills + "/" + maxkills, guiSkin.customStyles[0]);
         // One decimal place, so 12.345 seconds shows as 12.3.
-        GUI.Label(new Rect(400, 80, scheight * 0.2f, scheight * 0.2f), "Timer " + countDown.ToString("F1"), guiSkin.customStyles[0]);
+        GUI.Label(new Rect(400, 80, ScreenHeight * 0.2f, ScreenHeight * 0.2f), "Timer " + countDown.ToString("F1"), guiSkin.customStyles[0]);
         // waveLabel is set by ShowWaveText, which every wave start calls, so it exists once Start
         // has run.
         waveLabel.Render(GUI.color);

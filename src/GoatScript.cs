@@ -80,7 +80,7 @@ public class GoatScript : MonoBehaviour
 			Vector3 forwardMove = model.TransformDirection (0, 0, localSpeed);
 			// Movement goes through the rigidbody, but the heading comes from model, so the child
 			// model decides direction.
-			rigidbody.MovePosition(new  Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forwardMove*Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + forwardMove*Time.deltaTime);
 			
 			model.animation.Play(walkAnim.name);
 		}
