@@ -32,7 +32,7 @@ public class GoatScript : MonoBehaviour
 	void Start () {
 		localSpeed = walkSpeed;
 		Debug.Log("wait start");
-		StartCoroutine(Wait(runAfterSeconds));
+		StartCoroutine(RunAfterSeconds(runAfterSeconds));
 		Debug.Log("This gets called after starting the Coroutine");
 	}
 	
@@ -51,7 +51,7 @@ public class GoatScript : MonoBehaviour
 		}
 	}
 	
-	IEnumerator Wait(float seconds)
+	IEnumerator RunAfterSeconds(float seconds)
 	{
 		Debug.Log("waiting");
 		yield return new WaitForSeconds(seconds);

@@ -17,7 +17,7 @@ public class MainmenueZebra : MonoBehaviour {
 	void Start () {
 		localSpeed = walkSpeed;
 		targetIndex = 0;
-		StartCoroutine(zebraSound(baaAfterSeconds));
+		StartCoroutine(ZebraSoundAfterSeconds(baaAfterSeconds));
 	}
 	
 	void Update () {
@@ -34,11 +34,11 @@ public class MainmenueZebra : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator zebraSound (float seconds)
+	IEnumerator ZebraSoundAfterSeconds (float seconds)
 	{
 		yield return new WaitForSeconds (seconds);
 		audio.PlayOneShot (zebraaSound,0.7F);
 		// Restarting itself makes the call repeat until the object is destroyed.
-		StartCoroutine(zebraSound(baaAfterSeconds));
+		StartCoroutine(ZebraSoundAfterSeconds(baaAfterSeconds));
 	}
 }

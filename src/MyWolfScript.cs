@@ -92,8 +92,8 @@ public class MyWolfScript : MonoBehaviour {
 			// unlisted tag does nothing.
 			switch (hitObj.tag) {
 			case "Goat":
-				MyGoatScript goafPS = hitObj.GetComponent<MyGoatScript>();
-				goafPS.GoatHit();
+				MyGoatScript goatPS = hitObj.GetComponent<MyGoatScript>();
+				goatPS.GoatHit();
 				break;
 			case "Stag":
 				StagScript stagPS = hitObj.GetComponent<StagScript>();

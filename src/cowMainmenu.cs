@@ -18,7 +18,7 @@ public class cowMainmenu : MonoBehaviour {
 	void Start () {
 		localSpeed = walkSpeed;
 		targetIndex = 0;
-		StartCoroutine(GoatBaaAfterSeconds(baaAfterSeconds));
+		StartCoroutine(CowSoundAfterSeconds(baaAfterSeconds));
 	}
 	
 	void Update () {
@@ -35,11 +35,11 @@ public class cowMainmenu : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator GoatBaaAfterSeconds (float seconds)
+	IEnumerator CowSoundAfterSeconds (float seconds)
 	{
 		yield return new WaitForSeconds (seconds);
 		audio.PlayOneShot (goatSound,0.7F);
 		// Restarting itself makes the call repeat until the object is destroyed.
-		StartCoroutine(GoatBaaAfterSeconds(baaAfterSeconds));
+		StartCoroutine(CowSoundAfterSeconds(baaAfterSeconds));
 	}
 }
