@@ -38,7 +38,7 @@ public abstract class GameTest
 	/// <summary>Runs frames until the condition holds, failing after the given seconds.</summary>
 	protected static void WaitFor(Func<bool> condition, float seconds = 60)
 	{
-		for (int frames = (int)(seconds * 30); !condition(); frames--) {
+		for (int frames = (int)(seconds / Engine.frameSeconds); !condition(); frames--) {
 			Assert.True(frames > 0, "timed out");
 			Engine.Frame();
 		}

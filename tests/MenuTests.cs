@@ -173,7 +173,7 @@ public class MenuTests : GameTest
 		Transform[] firstPoints = names.Select(n => GameObject.Find(n + "_point1").transform).ToArray();
 		int[] visits = new int[names.Length];
 		bool[] near = new bool[names.Length];
-		for (int frame = 0; frame < 25 * 30; frame++) {
+		for (int frame = 0; frame < 25 / Engine.frameSeconds; frame++) {
 			Engine.Frame();
 			for (int i = 0; i < names.Length; i++) {
 				bool now = Vector3.Distance(animals[i].position, firstPoints[i].position) <= 1;
