@@ -100,7 +100,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -122,7 +121,7 @@ namespace UnityEngine
 				float d = along - (float)Math.Sqrt(c.radius * c.radius - off);
 				if (d < 0 || d >= hitInfo.distance)
 					continue;
-				hitInfo = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d };
+				hitInfo = new RaycastHit { collider = c, distance = d };
 			}
 			return hitInfo.collider != null;
 		}

@@ -30,11 +30,6 @@ public abstract class GameTest
 	protected static GameManagerScript Manager { get { return GameObject.Find("GameManager").GetComponent<GameManagerScript>(); } }
 	protected static GameObject Gun { get { return Manager.gunHanddle.CurrentGun; } }
 
-	protected static T Get<T>(string name) where T : Component
-	{
-		return GameObject.Find(name).GetComponent<T>();
-	}
-
 	/// <summary>Runs frames until the condition holds, failing after the given seconds.</summary>
 	protected static void WaitFor(Func<bool> condition, float seconds = 60)
 	{
